@@ -1,0 +1,51 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// What the character does when asked: moves sideways, jumps from the ground and shoots at an interval.
+/// </summary>
+public class SpineboyBeginnerModel : MonoBehaviour
+{
+	public float moveSpeed = 4f;//units per second
+	public float jumpDuration = 0.6f;//seconds in the air
+	public float shootInterval = 0.12f;//seconds between shots
+
+	public bool facingLeft;
+	public bool isGrounded = true;
+	public int shotCount;
+
+	private float lastShootTime = float.MinValue;
+
+	public void TryMove(float speed)
+	{
+		if(speed != 0)
+		{
+			facingLeft = speed < 0;
+		}
+		transform.Translate(new Vector3(speed * moveSpeed * Time.deltaTime, 0f, 0f));
+	}
+
+	public void TryJump()
+	{
+		if(isGrounded)
+		{
+			StartCoroutine(Jump());
+		}
+	}
+
+	public void TryShoot()
+	{
+		if(Time.time - lastShootTime >= shootInterval)
+		{
+			lastShootTime = Time.time;
+			shotCount++;
+		}
+	}
+
+	IEnumerator Jump()
+	{
+		isGrounded = false;
+		yield return new WaitForSeconds(jumpDuration);
+		isGrounded = true;
+	}
+}
