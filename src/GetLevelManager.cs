@@ -50,6 +50,7 @@ public class GetLevelManager : MonoBehaviour {
 
 	void Start ()
 	{
+		StartSpawnLevel();
 	}
 
     public EnemyController GetEnemyByName (string name)

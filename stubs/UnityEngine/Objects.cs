@@ -35,7 +35,12 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject copy = ((GameObject)original).Clone(null);
+			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
+			GameObject copy = ((GameObject)original).Clone(null, copies);
+			foreach (Component component in copies.Values.OfType<Component>())
+			{
+				component.Remap(copies);
+			}
 			copy.transform.position = position;
 			EngineHost.Awaken(copy);
 			return copy;
@@ -168,9 +173,11 @@ namespace UnityEngine
 			}
 		}
 
-		internal GameObject Clone(Transform parent)
+		internal GameObject Clone(Transform parent, Dictionary<Object, Object> copies)
 		{
 			GameObject copy = new GameObject(parent is null ? name + "(Clone)" : name);
+			copies[this] = copy;
+			copies[transform] = copy.transform;
 			copy.tag = tag;
 			copy.activeSelf = activeSelf;
 			copy.transform.parent = parent;
@@ -180,10 +187,11 @@ namespace UnityEngine
 			foreach (Component component in components.Skip(1))
 			{
 				copy.components.Add(component.CopyTo(copy));
+				copies[component] = copy.components.Last();
 			}
 			foreach (Transform child in transform.children)
 			{
-				child.gameObject.Clone(copy.transform);
+				child.gameObject.Clone(copy.transform, copies);
 			}
 			return copy;
 		}
@@ -215,6 +223,22 @@ namespace UnityEngine
 			component.owner = copy;
 			component.awoken = component.started = false;
 			return component;
+		}
+
+		// References into the copied hierarchy point at the copies, as with Unity's Instantiate.
+		internal void Remap(Dictionary<Object, Object> copies)
+		{
+			for (Type type = GetType(); type != typeof(Component); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Object copy;
+					if (field.GetValue(this) is Object value && copies.TryGetValue(value, out copy))
+					{
+						field.SetValue(this, copy);
+					}
+				}
+			}
 		}
 	}
 

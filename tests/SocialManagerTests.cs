@@ -1,0 +1,62 @@
+using Facebook.Unity;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+public class SocialManagerTests : SceneTest
+{
+	[Fact]
+	public void SettingsStartTheSdksAndKeepTheAdIdWithoutTheServer()
+	{
+		OneSignal.builder = null;
+		GoogleAnalyticsV4.getInstance().androidTrackingCode = null;
+
+		Load(Program.HomeScene);
+		EngineHost.Frame(Program.FrameLength);
+
+		Assert.True(FB.IsInitialized);
+		Assert.Equal(FacebookSettings.AppLabels[1], OneSignal.builder.appID);
+		Assert.Equal(OneSignal.OSInFocusDisplayOption.Notification, OneSignal.builder.displayOption);
+		Assert.True(Advertisement.IsReady());
+		Assert.Equal(FacebookSettings.AppLabels[4], GoogleAnalyticsV4.getInstance().androidTrackingCode);
+		Assert.Equal(FacebookSettings.AppLabels[8], GoogleAnalyticsV4.getInstance().bundleVersion);
+		Assert.Equal("use from setting.\nadmob : " + FacebookSettings.AppLabels[2], SocialManager.Instance.GetInformation());
+	}
+
+	[Fact]
+	public void OneManagerIsKeptAcrossScenes()
+	{
+		Load(Program.HomeScene);
+		SocialManager kept = SocialManager.Instance;
+
+		Load(Program.SelectLevelScene, Program.HomeScene);
+
+		Assert.True(kept == SocialManager.Instance);
+		Assert.True(kept == Object.FindObjectOfType<SocialManager>());
+	}
+
+	[Fact]
+	public void AnInterstitialStopsTimeUntilItCloses()
+	{
+		Load(Program.HomeScene);
+
+		SocialManager.Instance.RequestAds();
+		Assert.Equal(0f, Time.timeScale);
+		SocialManager.Instance.ShowAds();
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void AFinishedRewardedAdContinuesTheGame()
+	{
+		Load(Program.HomeScene, Program.GameScene);
+		MainScene.Instance.popupGameLose.SetActive(true);
+		MainScene.Instance.popupGameLose.GetComponent<PopupGameLose>().SetupShowLose();
+
+		SocialManager.Instance.ShowUnityAds();
+
+		Assert.False(MainScene.Instance.isFinishLevel);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(MainScene.Instance.popupGameLose.activeSelf);
+	}
+}
