@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// What the character does when asked: moves sideways, jumps from the ground and shoots at an interval.
@@ -11,10 +10,23 @@ public class SpineboyBeginnerModel : MonoBehaviour
 	public float shootInterval = 0.12f;//seconds between shots
 
 	public bool facingLeft;
-	public bool isGrounded = true;
+	public float jumpTime;//seconds left in the air
 	public int shotCount;
 
 	private float lastShootTime = float.MinValue;
+
+	public bool isGrounded
+	{
+		get { return jumpTime <= 0; }
+	}
+
+	void Update()
+	{
+		if(jumpTime > 0)
+		{
+			jumpTime -= Time.deltaTime;
+		}
+	}
 
 	public void TryMove(float speed)
 	{
@@ -29,7 +41,7 @@ public class SpineboyBeginnerModel : MonoBehaviour
 	{
 		if(isGrounded)
 		{
-			StartCoroutine(Jump());
+			jumpTime = jumpDuration;
 		}
 	}
 
@@ -40,12 +52,5 @@ public class SpineboyBeginnerModel : MonoBehaviour
 			lastShootTime = Time.time;
 			shotCount++;
 		}
-	}
-
-	IEnumerator Jump()
-	{
-		isGrounded = false;
-		yield return new WaitForSeconds(jumpDuration);
-		isGrounded = true;
 	}
 }

@@ -10,14 +10,13 @@ public class GameSceneTests : SceneTest
 	[Fact]
 	public void StartShowsTheHudAndStopsHomeAndWinMusic()
 	{
-		CacheGame.SetNumberLifePlayer(2);
 		CacheGame.SetNumberBulletCombo(4);
 		TCore.SoundManager.PlayHomeBG();
 		TCore.SoundManager.PlayGameWin();
 
 		Load(Program.GameScene);
 
-		Assert.Equal("2", Main.lnumLifePlayer.text);
+		Assert.Equal("3", Main.lnumLifePlayer.text);
 		Assert.Equal(Hidden("JwdTZw==") + 1, Main.lnumLevel.text);
 		Assert.Equal(Hidden("OBIGNQNqS0E="), Main.lnumScore.text);
 		Assert.Equal("4", Main.lnumCombo.text);

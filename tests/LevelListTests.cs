@@ -38,6 +38,7 @@ public class LevelListTests : SceneTest
 		{
 			Assert.False(slots.GetChild(level - 1).GetComponent<UISprite>().enabled);
 			Assert.Equal(level.ToString(), Item(level).GetComponent<UILabel>().text);
+			Assert.Equal(level > 1, Item(level).GetComponent<LevelItemObj>().sLock.activeSelf);
 			Assert.Equal(level % 20 == 0 ? "levelBossItem" : "levelItem", Item(level).tag);
 		}
 	}

@@ -110,6 +110,7 @@ public class PopupTests : SceneTest
 
 		Assert.Equal(next, CacheGame.GetCurrentLevel());
 		Assert.Equal(Program.GameScene, Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]

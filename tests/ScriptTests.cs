@@ -104,4 +104,15 @@ public class ScriptTests : SceneTest
 		Assert.Equal(4, model.shotCount);
 		Assert.True(model.isGrounded);
 	}
+
+	[Fact]
+	public void JumpStartsOnlyFromTheGround()
+	{
+		SpineboyBeginnerModel model = Scene<SpineboyBeginnerModel>(m => m.jumpDuration = 0.6f);
+		model.TryJump();
+		Run(0.4f);
+		model.TryJump();
+		Run(0.3f);
+		Assert.True(model.isGrounded);
+	}
 }

@@ -32,7 +32,8 @@ public class SocialManagerTests : SceneTest
 		Load(Program.SelectLevelScene, Program.HomeScene);
 
 		Assert.True(kept == SocialManager.Instance);
-		Assert.True(kept == Object.FindObjectOfType<SocialManager>());
+		Object.Destroy(kept.gameObject);
+		Assert.True(Object.FindObjectOfType<SocialManager>() == null);
 	}
 
 	[Fact]
