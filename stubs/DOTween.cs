@@ -14,7 +14,7 @@ namespace DG.Tweening
 	public class Tweener : MonoBehaviour
 	{
 		private Vector3[] points;
-		private float duration, elapsed;
+		private float duration, elapsed, length;
 		private TweenCallback onComplete;
 
 		public Tweener SetEase(Ease ease) { return this; }
@@ -30,6 +30,10 @@ namespace DG.Tweening
 			points = new Vector3[path.Length + 1];
 			points[0] = transform.position;
 			path.CopyTo(points, 1);
+			for (int i = 1; i < points.Length; i++)
+			{
+				length += Length(points[i] - points[i - 1]);
+			}
 			duration = seconds;
 		}
 
@@ -51,12 +55,7 @@ namespace DG.Tweening
 		// The point at fraction t of the path's length.
 		private Vector3 PointAt(float t)
 		{
-			float total = 0f;
-			for (int i = 1; i < points.Length; i++)
-			{
-				total += Length(points[i] - points[i - 1]);
-			}
-			float left = t * total;
+			float left = t * length;
 			for (int i = 1; i < points.Length; i++)
 			{
 				float segment = Length(points[i] - points[i - 1]);

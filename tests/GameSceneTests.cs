@@ -5,8 +5,6 @@ using Xunit;
 
 public class GameSceneTests : SceneTest
 {
-	static MainScene Main { get { return MainScene.Instance; } }
-
 	[Fact]
 	public void StartShowsTheHudAndStopsHomeAndWinMusic()
 	{

@@ -3,16 +3,6 @@ using Xunit;
 
 public class PopupTests : SceneTest
 {
-	static MainScene Main { get { return MainScene.Instance; } }
-
-	// Opens the lose popup as MainScene's ShowPopupLose does.
-	static void ShowLose()
-	{
-		Main.popupGameLose.SetActive(true);
-		Main.popupGameLose.GetComponent<TweenPosition>().enabled = true;
-		Main.popupGameLose.GetComponent<PopupGameLose>().SetupShowLose();
-	}
-
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]

@@ -18,6 +18,16 @@ public abstract class SceneTest
 		Random.InitState(1);
 	}
 
+	protected static MainScene Main { get { return MainScene.Instance; } }
+
+	// Opens the lose popup as MainScene's ShowPopupLose does.
+	protected static void ShowLose()
+	{
+		Main.popupGameLose.SetActive(true);
+		Main.popupGameLose.GetComponent<TweenPosition>().enabled = true;
+		Main.popupGameLose.GetComponent<PopupGameLose>().SetupShowLose();
+	}
+
 	// Loads a scene and runs its first frame, so that every Start has run.
 	protected static void Load(params string[] scenes)
 	{

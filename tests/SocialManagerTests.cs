@@ -51,13 +51,12 @@ public class SocialManagerTests : SceneTest
 	public void AFinishedRewardedAdContinuesTheGame()
 	{
 		Load(Program.HomeScene, Program.GameScene);
-		MainScene.Instance.popupGameLose.SetActive(true);
-		MainScene.Instance.popupGameLose.GetComponent<PopupGameLose>().SetupShowLose();
+		ShowLose();
 
 		SocialManager.Instance.ShowUnityAds();
 
-		Assert.False(MainScene.Instance.isFinishLevel);
+		Assert.False(Main.isFinishLevel);
 		Assert.Equal(1f, Time.timeScale);
-		Assert.False(MainScene.Instance.popupGameLose.activeSelf);
+		Assert.False(Main.popupGameLose.activeSelf);
 	}
 }
