@@ -97,9 +97,9 @@ public class GetLevelManager : MonoBehaviour {
 		// is exclusive.
 		numLevelItemFist = Random.Range(5,13);
 		// Spreads drops over about 20 enemies: with 5 listed items the step is 20/4 = 5, so drops
-		// fall on enemies numLevelItemFist, +5, +10 and so on. A list of exactly one item divides
-		// by zero here.
-		numLevelItemNext = 20/(enemyItemData.listEnemyItem.Length-1);
+		// fall on enemies numLevelItemFist, +5, +10 and so on. A list of one item has no second
+		// drop, so its step is kept at 20.
+		numLevelItemNext = 20/Mathf.Max(1, enemyItemData.listEnemyItem.Length-1);
 		StartGetListEnemy();
 
 	}
@@ -342,7 +342,7 @@ public class GetLevelManager : MonoBehaviour {
 		// Unlike StartSpawnLevel, this draws the first drop from 5 to 13 and spaces the rest by
 		// the same 20/(count-1) step.
 		int numLevelEnemy = Random.Range(5,14);
-		int spaceLevelEnemy = 20/(enemyItemData.listEnemyItem.Length-1);
+		int spaceLevelEnemy = 20/Mathf.Max(1, enemyItemData.listEnemyItem.Length-1);
 		
 		foreach(EnemyItemData.EnemyItem item in enemyItemData.listEnemyItem)
 		{

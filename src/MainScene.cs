@@ -103,9 +103,8 @@ public class MainScene : MonoBehaviour {
 
 	void Update()
 	{
-		// GetKey fires on every frame the key is held, so the pause setup runs again each frame
-		// but gives the same state.
-		if(Input.GetKey(KeyCode.Escape) && !isFinishLevel)
+		// GetKeyDown fires once per press, so a held key opens the pause popup once.
+		if(Input.GetKeyDown(KeyCode.Escape) && !isFinishLevel)
 		{
 			TCore.SoundManager.PlayShowPopup();
 			popupPause.SetActive(true);

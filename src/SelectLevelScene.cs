@@ -42,7 +42,7 @@ public class SelectLevelScene : MonoBehaviour
 	void Update()
 	{
         //back from to main home
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             TCore.SoundManager.PlayClickButton();
             Application.LoadLevel(EncryptManager.getInstance().decode("Ix4EIg=="));

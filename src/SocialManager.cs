@@ -31,7 +31,6 @@ public class SocialManager : MonoBehaviour
 
     public void OnLoadSuccess() {
         AdLoaded = true;
-        Time.timeScale = 0;
     }
 
     public void OnLoadFailed() {
@@ -348,6 +347,7 @@ public class SocialManager : MonoBehaviour
     {
         if (IsAdsLoaded())
         {
+            Time.timeScale = 0;
             if (typeAds == TypeAds.ADMOB)
             {
                 interstitial.Show();

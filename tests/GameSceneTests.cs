@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -125,6 +126,30 @@ public class GameSceneTests : SceneTest
 		// With this seed the first drop falls on enemy 6; the next is 20 enemies on.
 		Assert.Equal(new[] { 6 }, enemies.Where(e => e.itemInEnemy != null).Select(e => e.enemyNum));
 		Assert.Equal("itemBullet2", enemies[5].itemInEnemy.GetComponent<ItemInEnemyManager>().item_name);
+	}
+
+	[Fact]
+	public void ALevelListingOneItemSpawnsAndDropsIt()
+	{
+		string folder = Path.Combine(System.AppContext.BaseDirectory, "Resources");
+		string enemies = Path.Combine(folder, Hidden("BxQfIgo=") + 2 + ".txt");
+		string items = Path.Combine(folder, Hidden("AgUMKio1HRQF") + 2 + ".txt");
+		File.Copy(Path.Combine(folder, Hidden("BxQfIgo=") + 1 + ".txt"), enemies, true);
+		File.WriteAllText(items, "{\"listEnemyItem\": [{\"item_name\": \"itemCombo\", \"numEnemy\": 0}]}");
+		CacheGame.SetCurrentLevel(2);
+		try
+		{
+			Load(Program.GameScene);
+		}
+		finally
+		{
+			File.Delete(enemies);
+			File.Delete(items);
+		}
+
+		GameObject[] spawned = Main.getLevelManager.listEnemyShow.ToArray();
+		Assert.Equal(8, spawned.Length);
+		Assert.Equal(new[] { 6 }, spawned.Where(e => e.GetComponent<EnemyController>().itemInEnemy != null).Select(e => e.GetComponent<EnemyController>().enemyNum));
 	}
 
 	ItemInEnemyManager DropItem(TypeItem type)

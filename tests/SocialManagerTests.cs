@@ -37,12 +37,14 @@ public class SocialManagerTests : SceneTest
 	}
 
 	[Fact]
-	public void AnInterstitialStopsTimeUntilItCloses()
+	public void AnInterstitialLoadsWithoutStoppingTimeAndClosesBackToPlay()
 	{
 		Load(Program.HomeScene);
 
 		SocialManager.Instance.RequestAds();
-		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(1f, Time.timeScale);
+		SocialManager.Instance.RequestAds();
+		Assert.Equal(1f, Time.timeScale);
 		SocialManager.Instance.ShowAds();
 		Assert.Equal(1f, Time.timeScale);
 	}

@@ -67,6 +67,8 @@ namespace UnityEngine
 		{
 			return value < min ? min : value > max ? max : value;
 		}
+
+		public static int Max(int a, int b) { return a > b ? a : b; }
 	}
 
 	public static class Random
@@ -90,16 +92,16 @@ namespace UnityEngine
 
 	public enum KeyCode { None = 0, Escape = 27 }
 
-	// The host holds keys and buttons and sets axes and the mouse; a button is down in its first frame only.
+	// The host holds keys and buttons and sets axes and the mouse; a key or button is down in its first frame only.
 	public static class Input
 	{
-		private static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		private static readonly Dictionary<KeyCode, int> keys = new Dictionary<KeyCode, int>();
 		private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		private static readonly Dictionary<string, int> buttons = new Dictionary<string, int>();
 
 		public static Vector3 mousePosition { get; set; }
 
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { int frame; return keys.TryGetValue(key, out frame) && frame == EngineHost.frameCount; }
 
 		public static float GetAxisRaw(string axisName) { float value; return axes.TryGetValue(axisName, out value) ? value : 0f; }
 
@@ -109,7 +111,8 @@ namespace UnityEngine
 
 		public static void SetKey(KeyCode key, bool held)
 		{
-			if (held) keys.Add(key); else keys.Remove(key);
+			if (!held) keys.Remove(key);
+			else if (!keys.ContainsKey(key)) keys[key] = EngineHost.frameCount + 1;
 		}
 
 		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
