@@ -14,6 +14,7 @@ namespace DG.Tweening
 	public class Tweener : MonoBehaviour
 	{
 		private Vector3[] points;
+		private float[] segments;
 		private float duration, elapsed, length;
 		private TweenCallback onComplete;
 
@@ -30,9 +31,11 @@ namespace DG.Tweening
 			points = new Vector3[path.Length + 1];
 			points[0] = transform.position;
 			path.CopyTo(points, 1);
+			segments = new float[points.Length];
 			for (int i = 1; i < points.Length; i++)
 			{
-				length += Length(points[i] - points[i - 1]);
+				segments[i] = Length(points[i] - points[i - 1]);
+				length += segments[i];
 			}
 			duration = seconds;
 		}
@@ -58,12 +61,11 @@ namespace DG.Tweening
 			float left = t * length;
 			for (int i = 1; i < points.Length; i++)
 			{
-				float segment = Length(points[i] - points[i - 1]);
-				if (left <= segment && segment > 0f)
+				if (left <= segments[i] && segments[i] > 0f)
 				{
-					return Vector3.Lerp(points[i - 1], points[i], left / segment);
+					return Vector3.Lerp(points[i - 1], points[i], left / segments[i]);
 				}
-				left -= segment;
+				left -= segments[i];
 			}
 			return points[points.Length - 1];
 		}

@@ -101,27 +101,28 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; set; }
 
-		public static bool GetKeyDown(KeyCode key) { int frame; return keys.TryGetValue(key, out frame) && frame == EngineHost.frameCount; }
+		public static bool GetKeyDown(KeyCode key) { return Down(keys, key); }
 
 		public static float GetAxisRaw(string axisName) { float value; return axes.TryGetValue(axisName, out value) ? value : 0f; }
 
 		public static bool GetButton(string buttonName) { return buttons.ContainsKey(buttonName); }
 
-		public static bool GetButtonDown(string buttonName) { int frame; return buttons.TryGetValue(buttonName, out frame) && frame == EngineHost.frameCount; }
+		public static bool GetButtonDown(string buttonName) { return Down(buttons, buttonName); }
 
-		public static void SetKey(KeyCode key, bool held)
-		{
-			if (!held) keys.Remove(key);
-			else if (!keys.ContainsKey(key)) keys[key] = EngineHost.frameCount + 1;
-		}
+		public static void SetKey(KeyCode key, bool held) { Hold(keys, key, held); }
 
 		public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
 
-		public static void SetButton(string buttonName, bool held)
+		public static void SetButton(string buttonName, bool held) { Hold(buttons, buttonName, held); }
+
+		// A held key or button keeps the frame it went down in: the next one.
+		private static void Hold<T>(Dictionary<T, int> held, T name, bool down)
 		{
-			if (!held) buttons.Remove(buttonName);
-			else if (!buttons.ContainsKey(buttonName)) buttons[buttonName] = EngineHost.frameCount + 1;
+			if (!down) held.Remove(name);
+			else if (!held.ContainsKey(name)) held[name] = EngineHost.frameCount + 1;
 		}
+
+		private static bool Down<T>(Dictionary<T, int> held, T name) { int frame; return held.TryGetValue(name, out frame) && frame == EngineHost.frameCount; }
 
 		internal static void Clear()
 		{
