@@ -96,12 +96,17 @@ public class GameSceneTests : SceneTest
 		Assert.Equal(1f, Time.timeScale);
 	}
 
+	static EnemyController[] Enemies()
+	{
+		return Main.getLevelManager.listEnemyShow.Select(e => e.GetComponent<EnemyController>()).ToArray();
+	}
+
 	[Fact]
 	public void LevelOneSpawnsFliesInAndSettles()
 	{
 		Load(Program.GameScene);
 		GetLevelManager levels = Main.getLevelManager;
-		EnemyController[] enemies = levels.listEnemyShow.Select(e => e.GetComponent<EnemyController>()).ToArray();
+		EnemyController[] enemies = Enemies();
 		Assert.Equal(8, enemies.Length);
 		Assert.All(enemies, e => Assert.False(e.gameObject.activeSelf));
 
@@ -132,9 +137,9 @@ public class GameSceneTests : SceneTest
 	public void ALevelListingOneItemSpawnsAndDropsIt()
 	{
 		string folder = Path.Combine(System.AppContext.BaseDirectory, "Resources");
-		string enemies = Path.Combine(folder, Hidden("BxQfIgo=") + 2 + ".txt");
+		string level = Path.Combine(folder, Hidden("BxQfIgo=") + 2 + ".txt");
 		string items = Path.Combine(folder, Hidden("AgUMKio1HRQF") + 2 + ".txt");
-		File.Copy(Path.Combine(folder, Hidden("BxQfIgo=") + 1 + ".txt"), enemies, true);
+		File.Copy(Path.Combine(folder, Hidden("BxQfIgo=") + 1 + ".txt"), level, true);
 		File.WriteAllText(items, "{\"listEnemyItem\": [{\"item_name\": \"itemCombo\", \"numEnemy\": 0}]}");
 		CacheGame.SetCurrentLevel(2);
 		try
@@ -143,13 +148,13 @@ public class GameSceneTests : SceneTest
 		}
 		finally
 		{
-			File.Delete(enemies);
+			File.Delete(level);
 			File.Delete(items);
 		}
 
-		GameObject[] spawned = Main.getLevelManager.listEnemyShow.ToArray();
-		Assert.Equal(8, spawned.Length);
-		Assert.Equal(new[] { 6 }, spawned.Where(e => e.GetComponent<EnemyController>().itemInEnemy != null).Select(e => e.GetComponent<EnemyController>().enemyNum));
+		EnemyController[] enemies = Enemies();
+		Assert.Equal(8, enemies.Length);
+		Assert.Equal(new[] { 6 }, enemies.Where(e => e.itemInEnemy != null).Select(e => e.enemyNum));
 	}
 
 	ItemInEnemyManager DropItem(TypeItem type)
