@@ -26,7 +26,7 @@ public class GetLevelManager : MonoBehaviour {
 	public int numEnemyComplete;
 	public bool isStartAttack;
 
-	int numLevelItemFist;
+	int numLevelItemFirst;
 	int numLevelItemNext;
 	int indexItem;
 
@@ -95,9 +95,9 @@ public class GetLevelManager : MonoBehaviour {
 		enemyItemData = LevelLoader.ParserDataFromTxtFile<EnemyItemData>(EncryptManager.getInstance().decode("AgUMKio1HRQF") + CacheGame.GetCurrentLevel());
 		// The first drop lands on enemy 5 to 12, because the upper bound of Random.Range on ints
 		// is exclusive.
-		numLevelItemFist = Random.Range(5,13);
+		numLevelItemFirst = Random.Range(5,13);
 		// Spreads drops over about 20 enemies: with 5 listed items the step is 20/4 = 5, so drops
-		// fall on enemies numLevelItemFist, +5, +10 and so on. A list of one item has no second
+		// fall on enemies numLevelItemFirst, +5, +10 and so on. A list of one item has no second
 		// drop, so its step is kept at 20.
 		numLevelItemNext = 20/Mathf.Max(1, enemyItemData.listEnemyItem.Length-1);
 		StartGetListEnemy();
@@ -109,17 +109,16 @@ public class GetLevelManager : MonoBehaviour {
 	void StartGetListEnemy()
 	{
 
-		int intDepth = 0;
+		int enemyNum = 0;
 		TCore.SoundManager.SoundEnemyShow();
 
         foreach (LevelData.Enemy enemy in levelData.enemies)
         {
 			// Numbering starts at 1 and follows file order. It names the clone, feeds the drop
 			// schedule and sets how often the show sound plays.
-			intDepth ++;
+			enemyNum ++;
 
 			EnemyController enemyType = GetEnemyByName(enemy.enemy_name);
-			string enemyName = enemy.enemy_name;
 			
 			HOPath pathStart = GetPathStartByName(enemy.pathStart);
 			HOPath pathGoPoin = GetPathGoPoinByName(enemy.number);
@@ -127,31 +126,31 @@ public class GetLevelManager : MonoBehaviour {
 			HOPath pathPoinToAttack = GetPathPoinToAttackByName(enemy.number);
 
 			HOPath pathBackPoin = GetPathBackPoinByName(enemy.number);
-            SpawnEnemy(enemyType, enemy.time, pathStart, pathGoPoin, pathBackPoin, pathPoinToAttack,intDepth);
+            SpawnEnemy(enemyType, enemy.time, pathStart, pathGoPoin, pathBackPoin, pathPoinToAttack,enemyNum);
 		}
 	}
 
 	
-    void SpawnEnemy(EnemyController enemy, float time, HOPath pathStart, HOPath pathGoPoin, HOPath pathBackPoin,HOPath pathPoinToAttack, int intDepth)
+    void SpawnEnemy(EnemyController enemy, float time, HOPath pathStart, HOPath pathGoPoin, HOPath pathBackPoin,HOPath pathPoinToAttack, int enemyNum)
     {
         GameObject enemyClone = (GameObject) Instantiate(enemy.gameObject, Vector3.zero, Quaternion.identity);
 
         enemyClone.transform.localPosition = new Vector3 (pathStart.transform.localPosition.x, pathStart.transform.localPosition.y, 10f);
 
-        enemyClone.name = EncryptManager.getInstance().decode("Lh8MKh8P") + intDepth + EncryptManager.getInstance().decode("S1xJMw89Di4=") + time;
+        enemyClone.name = EncryptManager.getInstance().decode("Lh8MKh8P") + enemyNum + EncryptManager.getInstance().decode("S1xJMw89Di4=") + time;
         enemyClone.transform.parent = MainScene.Instance.enemyParent.transform;
         EnemyController enemyController = enemyClone.GetComponent<EnemyController>();
         
-        enemyController.enemyNum = intDepth;
+        enemyController.enemyNum = enemyNum;
         enemyController.pathBackPoin = pathBackPoin;
         enemyController.pathPoinToAttack = pathPoinToAttack;
         listEnemyShow.Add(enemyClone);
         //Item
         
-        if(intDepth == numLevelItemFist && indexItem < enemyItemData.listEnemyItem.Length)
+        if(enemyNum == numLevelItemFirst && indexItem < enemyItemData.listEnemyItem.Length)
         {
             GameObject item = GetItemEnemyByName(enemyItemData.listEnemyItem[indexItem].item_name);
-            numLevelItemFist = numLevelItemFist + numLevelItemNext;
+            numLevelItemFirst = numLevelItemFirst + numLevelItemNext;
             indexItem++;
             enemyController.itemInEnemy = item;
         }
