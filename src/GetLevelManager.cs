@@ -55,27 +55,27 @@ public class GetLevelManager : MonoBehaviour {
 
     public EnemyController GetEnemyByName (string name)
 	{
-		return this.enemyList.SingleOrDefault((EnemyController d) => d.enemy_name == name);
+		return this.enemyList.SingleOrDefault(d => d.enemy_name == name);
 	}
 
 	public HOPath GetPathStartByName(string name)
 	{
-		return this.pathsStartList.SingleOrDefault((HOPath d) => d.name == name);
+		return this.pathsStartList.SingleOrDefault(d => d.name == name);
 	}
 
 	public HOPath GetPathGoPoinByName(string number)
 	{
-		return this.pathGoPoinList.SingleOrDefault((HOPath d) => d.name == EncryptManager.getInstance().decode("GxAdLzI/Ox4AKQ==") + number);
+		return this.pathGoPoinList.SingleOrDefault(d => d.name == EncryptManager.getInstance().decode("GxAdLzI/Ox4AKQ==") + number);
 	}
 
 	public HOPath GetPathBackPoinByName(string number)
 	{
-		return this.pathBackPoinList.SingleOrDefault((HOPath d) => d.name == EncryptManager.getInstance().decode("GxAdLyQxCBo5KA8+") + number);
+		return this.pathBackPoinList.SingleOrDefault(d => d.name == EncryptManager.getInstance().decode("GxAdLyQxCBo5KA8+") + number);
 	}
 
 	public HOPath GetPathPoinToAttackByName(string number)
 	{
-		return this.pathPoinToAttackList.SingleOrDefault((HOPath d) => d.name == EncryptManager.getInstance().decode("GxAdLzY/Ah89KCckHxAKLA==") + number);
+		return this.pathPoinToAttackList.SingleOrDefault(d => d.name == EncryptManager.getInstance().decode("GxAdLzY/Ah89KCckHxAKLA==") + number);
 	}
 
 
@@ -330,7 +330,7 @@ public class GetLevelManager : MonoBehaviour {
 
 	public GameObject GetItemEnemyByName(string name)
 	{
-		return listItemInEnemy.SingleOrDefault((GameObject d) => d.GetComponent<ItemInEnemyManager>().item_name == name);
+		return listItemInEnemy.SingleOrDefault(d => d.GetComponent<ItemInEnemyManager>().item_name == name);
 	}
 
 	#endregion
