@@ -16,8 +16,7 @@ public class GetListLevel : MonoBehaviour
 	{
 		// 1 means the list was opened from home, so it scrolls to the furthest unlocked level;
 		// otherwise to the level just played.
-		int scrollBarListLevel = CacheGame.GetToSelectScene();
-		if(scrollBarListLevel == 1)
+		if(CacheGame.GetToSelectScene() == 1)
 		{
 			ScrollBarFromHome();
 		}
@@ -40,13 +39,13 @@ public class GetListLevel : MonoBehaviour
 			// Every 20th level (20, 40, ...) gets the boss item.
 			if(count % 20 == 0)
 			{
-				GameObject lvItemObj = NGUITools.AddChild(childLevelObj.gameObject, levelBossItem) as GameObject;
+				GameObject lvItemObj = NGUITools.AddChild(childLevelObj.gameObject, levelBossItem);
                 lvItemObj.name = EncryptManager.getInstance().decode("JxQfIgoZBQJJ") + count;
 				lvItemObj.gameObject.GetComponent<LevelItemObj>().SetLevel(count);
 			}
 			else
 			{
-				GameObject lvItemObj = NGUITools.AddChild(childLevelObj.gameObject, levelItem) as GameObject;
+				GameObject lvItemObj = NGUITools.AddChild(childLevelObj.gameObject, levelItem);
                 lvItemObj.name = EncryptManager.getInstance().decode("JxQfIgoZBQJJ") + count;
 				lvItemObj.gameObject.GetComponent<LevelItemObj>().SetLevel(count);
 			}
