@@ -7,7 +7,7 @@ public class RotateItem : MonoBehaviour
 {
 	public TypeItemRotate typeItem; //item type
 	
-	private float speedRotare; //speed rotate
+	private float speedRotate; //speed rotate
 	private Transform trans_Cache;
 	
 	//awake
@@ -16,11 +16,11 @@ public class RotateItem : MonoBehaviour
 		// Types other than item and bullet keep speed 0 and do not spin.
 		if(typeItem == TypeItemRotate.item)
 		{
-			speedRotare = 186.0f;
+			speedRotate = 186.0f;
 		}
 		else if(typeItem == TypeItemRotate.bullet)
 		{
-			speedRotare = 88888.0f;
+			speedRotate = 88888.0f;
 		}
 		trans_Cache = transform;
 	}
@@ -35,6 +35,6 @@ public class RotateItem : MonoBehaviour
 	void Update () 
 	{
 		// Negative angle turns clockwise; scaled by deltaTime so the speed is degrees per second.
-		trans_Cache.Rotate(0.0f, 0.0f, ((-speedRotare) * Time.deltaTime), Space.Self);
+		trans_Cache.Rotate(0.0f, 0.0f, ((-speedRotate) * Time.deltaTime), Space.Self);
 	}
 }

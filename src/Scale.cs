@@ -9,12 +9,12 @@ public class Scale : MonoBehaviour
 	void Start () 
 	{
 		// On a 16:9 screen this is 1.5 * 1.778, about 2.67.
-		float scale_w = (480.0f/320.0f) * (((float) Screen.width) / ((float) Screen.height));
+		float scale_w = (480.0f/320.0f) * (((float) Screen.width) / Screen.height);
 		// Width is taken from the y scale, so the object is square before stretching.
 		float local_scale_x = this.transform.localScale.y * scale_w;
-		float loacl_pos_x = this.transform.localPosition.x * scale_w;
+		float local_pos_x = this.transform.localPosition.x * scale_w;
 		this.transform.localScale = new Vector3(local_scale_x, this.transform.localScale.y, 0.1f);
-		this.transform.localPosition = new Vector3(loacl_pos_x, this.transform.localPosition.y, 0.0f);
+		this.transform.localPosition = new Vector3(local_pos_x, this.transform.localPosition.y, 0.0f);
 	}
 
 	//update
