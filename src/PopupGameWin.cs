@@ -118,7 +118,7 @@ public class PopupGameWin : MonoBehaviour
 	//finish show high score
 	public void FinishHighScore()
 	{
-		lHighScore.gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+		lHighScore.gameObject.transform.localScale = Vector3.one;
 	}
 
 	//finish scale button
@@ -152,11 +152,11 @@ public class PopupGameWin : MonoBehaviour
 		int plusScore = CacheGame.GetCurrentLevel()* 10;
 		// Low or negative parts are replaced by a small random amount so the bonus never drops
 		// below 25 per part.
-		if((timeScore) < 26)
+		if(timeScore < 26)
 		{
 			timeScore = Random.Range(30, 50);
 		}
-		if((numBulletScore) < 28)
+		if(numBulletScore < 28)
 		{
 			numBulletScore = Random.Range(25, 50);
 		}
@@ -238,7 +238,7 @@ public class PopupGameWin : MonoBehaviour
         lTotalScore.text = EncryptManager.getInstance().decode("Px4dJgoDCB4bIkZw") + totalScore;
 		// Uses <= because SetHighScore already saved totalScore in Start, so a new record now
 		// reads equal.
-		if((CacheGame.GetHighScore(CacheGame.GetCurrentLevel())) <= totalScore)
+		if(CacheGame.GetHighScore(CacheGame.GetCurrentLevel()) <= totalScore)
 		{
 			//new high score
 			sNewHigh.SetActive(true);
