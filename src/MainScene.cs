@@ -57,7 +57,7 @@ public class MainScene : MonoBehaviour {
 	int numScoreStartAdd;
 	public int numEnemyBulletShow;
 
-	#region Signgleton
+	#region Singleton
 
 	private static MainScene _instance;
 	public static MainScene Instance 
